@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace RALMEREN
+{
+    public partial class App : Application
+    {
+    }
+}
