@@ -26,6 +26,7 @@ namespace RALMEREN
         public Window1()
         {
             InitializeComponent();
+            rectangle1.Source = resourceToBitmap(new System.Drawing.Bitmap(typeof(Window1), "dial.png")).ImageSource;
 
             // This is the middle of the 500 by 500 canvas, which the dial is rotated around.
             cx1 = 250;
@@ -54,6 +55,7 @@ namespace RALMEREN
             rectangle1.MouseLeftButtonDown += new MouseButtonEventHandler(rectangle1_MouseLeftButtonDown);
             rectangle1.MouseMove += new MouseEventHandler(rectangle1_MouseMove);
             rectangle1.MouseLeftButtonUp += new MouseButtonEventHandler(rectangle1_MouseLeftButtonUp);
+            rectangle1.MouseRightButtonDown += new MouseButtonEventHandler(rectangle1_MouseRightButtonDown);
         }
 
         /// <summary>
