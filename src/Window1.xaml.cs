@@ -31,10 +31,10 @@ namespace RALMEREN
             // This is the middle of the 500 by 500 canvas, which the dial is rotated around.
             cx1 = 250;
             cy1 = 250;
-            // With the window at 500 by 540, this gives (250, 270). That is the centre used for
-            // drag angles, while cx1 and cy1 are the centre of the canvas.
-            cx2 = this.Width / 2;
-            cy2 = this.Height / 2;
+            // The centre used for drag angles. Positions come from the window's client area, where
+            // the canvas sits at the top left, so this is the canvas's centre too: (250, 250).
+            cx2 = canvas1.Width / 2;
+            cy2 = canvas1.Height / 2;
 
             // The six labels sit 60 degrees apart around the dial. Each one is turned about its
             // own centre so that it lines up with its place on the ring.
@@ -93,16 +93,17 @@ namespace RALMEREN
 
         private void rectangle1Rotation()
         {
-            // Each press turns the dial back by 10 degrees. When it reaches 0 it is set to 360, so
-            // 10 becomes 0 and then 360, and the next press gives 350.
+            // Each press turns the dial back by 10 degrees from wherever it stands, a drag included.
+            // The angle is wrapped by a whole turn, so 0 gives 350, 10 gives 0 (kept as 360) and
+            // 400 gives 30.
             iAngle -= 10;
             if (iAngle >= 360)
             {
-                iAngle = 0;
+                iAngle -= 360;
             }
             if (iAngle <= 0)
             {
-                iAngle = 360;
+                iAngle += 360;
             }
 
             RotateTransform rotate = new RotateTransform();
