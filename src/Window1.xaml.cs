@@ -38,12 +38,12 @@ namespace RALMEREN
 
             // The six labels sit 60 degrees apart around the dial. Each one is turned about its
             // own centre so that it lines up with its place on the ring.
-            buttonRenderTransformA(button1, 90);
-            buttonRenderTransformA(button2, 150);
-            buttonRenderTransformA(button3, -150);
-            buttonRenderTransformA(button4, -90);
-            buttonRenderTransformA(button5, -30);
-            buttonRenderTransformA(button6, 30);
+            buttonRenderTransform(button1, 90);
+            buttonRenderTransform(button2, 150);
+            buttonRenderTransform(button3, -150);
+            buttonRenderTransform(button4, -90);
+            buttonRenderTransform(button5, -30);
+            buttonRenderTransform(button6, 30);
 
             button1.MouseLeftButtonDown += new MouseButtonEventHandler(button1_MouseLeftButtonDown);
             button2.MouseLeftButtonDown += new MouseButtonEventHandler(button2_MouseLeftButtonDown);
@@ -73,7 +73,7 @@ namespace RALMEREN
             return brush;
         }
 
-        private void buttonRenderTransformA(Grid btn, double dAngle)
+        private void buttonRenderTransform(Grid btn, double dAngle)
         {
             RotateTransform rotate = new RotateTransform();
             rotate.CenterX = btn.Width / 2;
@@ -188,7 +188,7 @@ namespace RALMEREN
                 // Deltas are measured around the point (cx2, cy2) in window coordinates. Because
                 // x1 and y1 are reset below, each move adds only the turn since the previous move,
                 // not since the press.
-                iAngle += getRotatedDegreeB((float)x1, (float)y1, (float)x2, (float)y2, (float)cx2, (float)cy2);
+                iAngle += getRotatedDegree((float)x1, (float)y1, (float)x2, (float)y2, (float)cx2, (float)cy2);
                 rectangle1Rotation(iAngle);
 
                 x1 = e.GetPosition(this).X;
@@ -202,7 +202,7 @@ namespace RALMEREN
             ((Image)sender).ReleaseMouseCapture();
         }
 
-        private double getRotatedDegreeB(float x1, float y1, float x2, float y2, float cx, float cy)
+        private double getRotatedDegree(float x1, float y1, float x2, float y2, float cx, float cy)
         {
             // This is 180 divided by pi, which converts radians to degrees.
             double radToDeg = 57.29577951308232;
