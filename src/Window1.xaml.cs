@@ -204,14 +204,12 @@ namespace RALMEREN
 
         private double getRotatedDegree(float x1, float y1, float x2, float y2, float cx, float cy)
         {
-            // This is 180 divided by pi, which converts radians to degrees.
-            double radToDeg = 57.29577951308232;
+            double radToDeg = 180 / Math.PI;
             double startAngle = Math.Atan2(y1 - cy, x1 - cx) * radToDeg;
             double endAngle = Math.Atan2(y2 - cy, x2 - cx) * radToDeg;
             // The result is in degrees and can be negative. For example, moving from atan2 = 10 to
             // atan2 = 40 adds 30.
-            double delta = (endAngle - startAngle) % 360;
-            return delta;
+            return (endAngle - startAngle) % 360;
         }
     }
 }
